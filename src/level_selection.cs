@@ -7,8 +7,8 @@ using GoogleMobileAds.Api;
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// Level picker. It enables a button for each level below HighestLevel, then starts the ad and the
-/// scene load.
+/// Level picker. It enables a button for each level up to the one after HighestLevel, then starts
+/// the ad and the scene load.
 /// </summary>
 public class level_selection : MonoBehaviour
 {
@@ -55,14 +55,14 @@ public class level_selection : MonoBehaviour
         }
 
         hl = PlayerPrefs.GetInt("HighestLevel");
-        // Requires HighestLevel to be no greater than level_btn.Length and btns.Length. With a
-        // stored value of 0, no level can be played.
-        for (int i = 0; i < hl; i++)
+        // HighestLevel is the highest completed level (0 on a first run), so levels 1 to
+        // HighestLevel + 1 open, and never past the last button.
+        for (int i = 0; i <= hl && i < level_btn.Length; i++)
         {
             level_btn[i].GetComponent<Button>().interactable = true;
             btns[i].SetActive(false);
         }
-        for (int i = hl; i < level_btn.Length; i++)
+        for (int i = hl + 1; i < level_btn.Length; i++)
         {
             level_btn[i].SetActive(false);
         }
