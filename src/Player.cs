@@ -117,12 +117,12 @@ public class Player : MonoBehaviour
 
         if (other.gameObject.tag == "hit_obj")
         {
-            // Each hit removes 0.2. The value also drives a fill amount, so it is expected to stay
-            // in the 0 to 1 range.
+            // Each hit removes 0.2, so five hits empty the bar. Float steps of 0.2 leave a tiny
+            // remainder, so less than half a hit left counts as empty.
             level_handeling.i_damage = level_handeling.i_damage - 0.20f;
             GameObject.Find("t_food").GetComponent<Image>().fillAmount = level_handeling.i_damage;
 
-            if (level_handeling.i_damage <= 0)
+            if (level_handeling.i_damage < 0.1f)
             {
                 Invoke("load_next", 0.8f);
 
