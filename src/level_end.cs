@@ -144,6 +144,10 @@ public class level_end : MonoBehaviour
 
     public void click_sound()
     {
+        if (PlayerPrefs.GetInt("Sound") == 1)
+        {
+            click.Play();
+        }
     }
 
     /// <summary>

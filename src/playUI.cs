@@ -109,6 +109,10 @@ public class playUI : MonoBehaviour
 
     public void click_sound()
     {
+        if (PlayerPrefs.GetInt("Sound") == 1)
+        {
+            click.Play();
+        }
     }
 
     public void press_ok()
