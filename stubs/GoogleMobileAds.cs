@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads SDK, not the SDK: the members the game calls. No ad is
-// fetched or drawn; the banner only keeps whether it was loaded and is shown.
+// fetched or drawn; the banner keeps whether it was loaded, and a show prints one line.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -36,7 +36,7 @@ namespace GoogleMobileAds.Api
     public class BannerView
     {
         readonly string adUnitId;
-        public bool loaded, shown;
+        public bool loaded;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
@@ -50,13 +50,11 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
-            shown = true;
             Console.WriteLine("Google Mobile Ads shows banner " + adUnitId);
         }
 
         public void Hide()
         {
-            shown = false;
         }
 
         public void SetPosition(AdPosition position)

@@ -212,11 +212,6 @@ namespace UnityEngine
             float distance = toTarget.magnitude;
             return distance <= maxDistanceDelta || distance == 0 ? target : current + toTarget * (maxDistanceDelta / distance);
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
-        }
     }
 
     public static class Time
@@ -361,8 +356,7 @@ namespace UnityEngine
         public static readonly List<string> urls = new List<string>();
         public static string scene;
         public static bool quit;
-
-        internal static readonly List<GameObject> objects = new List<GameObject>();
+        public static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<(double at, MonoBehaviour owner, string method)> invokes = new List<(double, MonoBehaviour, string)>();
         static readonly List<Routine> routines = new List<Routine>();
         static double time;
