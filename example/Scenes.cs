@@ -126,6 +126,9 @@ public static class Scenes
         pathFollower2 pedestrian = Script<pathFollower2>("pedestrian", new Vector3(60, 0, 0));
         pedestrian.gameObject.AddComponent<Animator>();
         pedestrian.path = new[] { Obj("pedestrian_point1", false, new Vector3(60, 0, 2)).transform, Obj("pedestrian_point2", false, new Vector3(60, 0, 0)).transform };
+        pathFollower2 pedestrian2 = Script<pathFollower2>("pedestrian2", new Vector3(62, 0, 0));
+        pedestrian2.gameObject.AddComponent<Animator>();
+        pedestrian2.path = pedestrian.path;
         Script<waving_char>("waving_char", new Vector3(0, 0, 15)).gameObject.AddComponent<Animator>();
         Script<wheel_rotation>("wheel");
         Script<arrow_script>("arrow");

@@ -93,7 +93,7 @@ public class Player : MonoBehaviour
                 // counter is a float, so the division gives a fraction: 50 gives 0.25.
                 GameObject.Find("img_fill").GetComponent<Image>().fillAmount = counter / 200;
             }
-            else {
+            else if (!level_handeling.is_complete) {
 
                 GameObject.Find("img_fill").GetComponent<Image>().enabled = false;
                 level_handeling.is_complete = true;
@@ -115,10 +115,10 @@ public class Player : MonoBehaviour
     void OnCollisionEnter(Collision other)
     {
 
-        if (other.gameObject.tag == "hit_obj")
+        if (other.gameObject.tag == "hit_obj" && level_handeling.i_damage >= 0.1f)
         {
             // Each hit removes 0.2, so five hits empty the bar. Float steps of 0.2 leave a tiny
-            // remainder, so less than half a hit left counts as empty.
+            // remainder, so less than half a hit left counts as empty; later hits count no more.
             level_handeling.i_damage = level_handeling.i_damage - 0.20f;
             GameObject.Find("t_food").GetComponent<Image>().fillAmount = level_handeling.i_damage;
 

@@ -47,6 +47,7 @@ public class pathFollower : MonoBehaviour
         if (level_handeling.is_complete)
         {
             speed = 0;
+            navMeshAgent.speed = speed;
         }
     }
 }

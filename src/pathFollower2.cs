@@ -7,7 +7,7 @@ public class pathFollower2 : MonoBehaviour
 {
     public Transform[] path;
     [HideInInspector]
-    public static float speed;
+    public float speed;
     [HideInInspector]
     public float reachDistance = 0.50f;
     
@@ -49,7 +49,9 @@ public class pathFollower2 : MonoBehaviour
         if (col.gameObject.tag=="Player")
         {
             speed = 0;
-            // After 15 seconds char_walk clears the death animation and restores the speed.
+            // 15 seconds after the latest hit, char_walk clears the death animation and restores
+            // the speed.
+            CancelInvoke("char_walk");
             Invoke("char_walk",15);
             gameObject.GetComponent<Animator>().SetBool("is_death", true);
         }

@@ -129,6 +129,11 @@ namespace UnityEngine
             Engine.Invoke(this, methodName, time);
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            Engine.CancelInvoke(this, methodName);
+        }
+
         public void StartCoroutine(IEnumerator routine)
         {
             Engine.StartCoroutine(this, routine);
@@ -450,6 +455,11 @@ namespace UnityEngine
         internal static void Invoke(MonoBehaviour owner, string method, float delay)
         {
             invokes.Add((time + delay, owner, method));
+        }
+
+        internal static void CancelInvoke(MonoBehaviour owner, string method)
+        {
+            invokes.RemoveAll(i => i.owner == owner && i.method == method);
         }
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)

@@ -202,7 +202,8 @@ public class LevelTests
         Assert.True(top >= 0 && bottom > top && z.FindIndex(Math.Max(bottom, 0), v => v > 1.4f) > bottom);
         Do("pedestrian OnCollisionEnter taxi1");
         Assert.True(Get<Animator>("pedestrian").GetBool("is_death"));
-        Assert.Single(Track("pedestrian", 14.9f).Distinct());
+        Assert.True(Track("pedestrian2", 0.1f).Distinct().Count() > 1);
+        Assert.Single(Track("pedestrian", 14.8f).Distinct());
         Do("wait 0.14");
         Assert.False(Get<Animator>("pedestrian").GetBool("is_death"));
         Assert.Equal(5, Track("pedestrian", 0.1f).Distinct().Count());
