@@ -18,10 +18,10 @@ public class splash : MonoBehaviour
         loading.SetActive(true);
 
         // Shows the loading panel for 2 seconds of scaled time, then loads the main menu.
-        Invoke("func1", 2);
+        Invoke("loadMenu", 2);
     }
 
-    void func1()
+    void loadMenu()
     {
         Application.LoadLevel("main_menu");
     }
