@@ -18,7 +18,6 @@ public class Player : MonoBehaviour
 
     bool is_chk;
     int i_cash;
-    int i_val;
 
     public GameObject l3_drop_point;
     public GameObject l7_drop_point;
@@ -28,7 +27,6 @@ public class Player : MonoBehaviour
     {
         cash_text.GetComponent<Text>().text = i_cash.ToString();
         i_cash = 0;
-        i_val = 0;
         counter = 0;
     }
 
@@ -132,8 +130,7 @@ public class Player : MonoBehaviour
         }
         else if (other.gameObject.tag == "cash_box")
         {
-            i_val = other.gameObject.GetComponent<cash_add>().cash;
-            add_cash(i_val);
+            add_cash(other.gameObject.GetComponent<cash_add>().cash);
             Destroy(other.gameObject);
         }
 

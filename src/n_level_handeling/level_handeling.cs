@@ -30,7 +30,6 @@ namespace n_level_handeling
         private float tot_time;
         public static float i_check_point;
         public static int i_score;
-        private float i_val;
         private bool is_stop;
         public Texture snow_road_textrue, road_texture, snow_grass_texture, grass_texture, off_road_texture, mountain_texture, snow_mountain;
         public Material rend, mat_grass, mat_off_road, mat_moun;
@@ -171,8 +170,7 @@ namespace n_level_handeling
                 {
                     i_time -= Time.deltaTime;
                     // Truncates toward zero for display, so 12.7 seconds shows as 12.
-                    i_val = (int)i_time;
-                    GameObject.Find("t_time").GetComponent<Text>().text = i_val.ToString();
+                    GameObject.Find("t_time").GetComponent<Text>().text = ((int)i_time).ToString();
                 }
                 else
                 {
