@@ -393,15 +393,15 @@ public class gun_selection : MonoBehaviour
         not_enough_cash.SetActive(false);
     }
     /// <summary>
-    /// Deducts red_coin from TotalCash and refreshes every cash label. Callers set the unlock key
+    /// Deducts price from TotalCash and refreshes every cash label. Callers set the unlock key
     /// themselves afterwards.
     /// </summary>
-    void purchase_gun(int red_coin)
+    void purchase_gun(int price)
     {
         click_sound();
         cashBar.SetActive(false);
         buyBtn.SetActive(false);
-        PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - red_coin);
+        PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - price);
         for (int i = 0; i < total_cash.Length; i++)
         {
             total_cash[i].GetComponent<Text>().text = PlayerPrefs.GetInt("TotalCash").ToString();
